@@ -106,11 +106,15 @@ public static class Host {
 		gc.youLoseText = Label("You Lose!");
 		buttons = new[] { gc.ReplayButton = Hidden("ReplayButton"), gc.MenuButton = Hidden("MenuButton"), gc.PausePanel = Hidden("PausePanel"), gc.BackButton = Hidden("BackButton"), gc.PauseButton = new("PauseButton") };
 		new GameObject("Border").tag = "Border";
-		Fighter("Player", "Player", StickManType.Player, -100);
+		var player = Fighter("Player", "Player", StickManType.Player, -100);
 		if (scene == "game1")
+		{
 			Fighter("Bot", "Bot", StickManType.Bot, 100);
-		else
-			Fighter("Player2", "Bot", StickManType.Player2, 100);
+			return;
+		}
+		var view = cam.gameObject.AddComponent<CameraView>();
+		view.player1 = player;
+		view.player2 = Fighter("Player2", "Bot", StickManType.Player2, 100);
 	}
 
 	static Text Label(string words)
