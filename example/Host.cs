@@ -1,4 +1,4 @@
-// Plays Unity's part: builds the scenes Menu, game1 and game2 from the scripts, runs the frames, takes the player's actions, one a line, and prints what the screen shows after each.
+// Plays Unity's part: builds the scenes from the scripts, runs the frames, takes the player's actions and prints what the screen shows.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -41,9 +41,9 @@ public static class Host {
 				CrossPlatformInputManager.axes[w[1]] = float.Parse(w[2]);
 				break;
 			case "hit":
-				Vector2 a = Find(w[1]).transform.position, b = Find(w[2]).transform.position, p = new((a.x + b.x) / 2, (a.y + b.y) / 2);
-				Touch(w[1], w[2], p);
-				Touch(w[2], w[1], p);
+				GameObject a = Find(w[1]), b = Find(w[2]);
+				Touch(a, b);
+				Touch(b, a);
 				break;
 			case "ad":
 				Advertisement.result = Enum.Parse<ShowResult>(w[1]);
@@ -58,14 +58,14 @@ public static class Host {
 		return Screen();
 	}
 
-	static GameObject Find(string path)
-	{
-		var n = path.Split('/');
-		return n.Length > 1 ? GameObject.Find(n[0]).transform.GetComponentsInChildren<Transform>().First(t => t.gameObject.name == n[1]).gameObject : GameObject.Find(n[0]);
-	}
+	static GameObject Find(string path) =>
+		GameObject.Find(path.Split('/')[0]).transform.GetComponentsInChildren<Transform>().First(t => path.EndsWith(t.gameObject.name)).gameObject;
 
-	static void Touch(string path, string other, Vector2 point) =>
-		Find(path).SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = Find(other), contacts = new[] { new ContactPoint2D { point = point, collider = Find(other).GetComponent<Collider2D>() } } });
+	static void Touch(GameObject g, GameObject other)
+	{
+		Vector3 a = g.transform.position, b = other.transform.position;
+		g.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = other, contacts = new[] { new ContactPoint2D { point = new((a.x + b.x) / 2, (a.y + b.y) / 2), collider = other.GetComponent<Collider2D>() } } });
+	}
 
 	static string Screen()
 	{
@@ -104,7 +104,9 @@ public static class Host {
 		gc.youWinText = Label("");
 		gc.pauseText = Label("Pause");
 		gc.youLoseText = Label("You Lose!");
-		buttons = new[] { gc.ReplayButton = Hidden("ReplayButton"), gc.MenuButton = Hidden("MenuButton"), gc.PausePanel = Hidden("PausePanel"), gc.BackButton = Hidden("BackButton"), gc.PauseButton = new("PauseButton") };
+		buttons = new[] { gc.ReplayButton = new("ReplayButton"), gc.MenuButton = new("MenuButton"), gc.PausePanel = new("PausePanel"), gc.BackButton = new("BackButton"), gc.PauseButton = new("PauseButton") };
+		foreach (var b in buttons.SkipLast(1))
+			b.SetActive(false);
 		new GameObject("Border").tag = "Border";
 		var player = Fighter("Player", "Player", StickManType.Player, -100);
 		if (scene == "game1")
@@ -123,13 +125,6 @@ public static class Host {
 		t.text = words;
 		t.enabled = false;
 		return t;
-	}
-
-	static GameObject Hidden(string name)
-	{
-		var g = new GameObject(name);
-		g.SetActive(false);
-		return g;
 	}
 
 	static GameObject Prefab(string name)

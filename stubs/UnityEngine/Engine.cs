@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the scene, its components and messages, game time and the frame loop that the host runs. No renderer, no physics solver, no collision detection.
+// Stand-in for the Unity engine: the scene, components, messages, game time and the host's frame loop. No renderer, physics solver or collision detection.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -25,7 +25,7 @@ public static class Engine {
 
 	static List<T> Live<T>() => scene.Where(g => g.activeSelf).SelectMany(g => g.comps).OfType<T>().ToList();
 
-	static void Send(string method) => Live<MonoBehaviour>().Where(b => b.enabled).ToList().ForEach(b => Call(b, method));
+	static void Send(string method) => Live<MonoBehaviour>().ForEach(b => Call(b, method));
 
 	internal static void Call(object o, string method, object arg = null) =>
 		o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(o, arg == null ? null : new[] { arg });
@@ -77,14 +77,14 @@ public class Object {
 		if (o is Component c)
 			c.gameObject.comps.Remove(c);
 		else
-			Engine.scene.RemoveAll(((GameObject)o).Tree().Contains);
+			Engine.scene.Remove((GameObject)o);
 	});
 }
 
 public class GameObject : Object {
 	public string tag = "Untagged";
 	public Transform transform;
-	public bool activeSelf { get; private set; } = true;
+	public bool activeSelf = true;
 	internal List<Component> comps = new();
 
 	public GameObject(string name)
@@ -120,12 +120,11 @@ public class Component : Object {
 
 public class Transform : Component {
 	public Vector3 position, localScale = new(1, 1, 1);
-	internal List<Transform> kids = new();
-	Transform above;
+	public Transform parent;
 
-	public Transform parent { get => above; set { above = value; value.kids.Add(this); } }
+	internal IEnumerable<Transform> kids => Engine.scene.Select(g => g.transform).Where(t => t.parent == this);
 	public Transform root => parent == null ? this : parent.root;
-	public Transform GetChild(int index) => kids[index];
+	public Transform GetChild(int index) => kids.ElementAt(index);
 	public Vector3 up => new(0, 1);
 	public Vector3 right => new(1, 0);
 }
@@ -155,7 +154,6 @@ public enum ForceMode2D { Impulse }
 
 public class Rigidbody2D : Component {
 	public Vector2 velocity;
-	public float mass = 1;
 
 	public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force;
 	public void Sleep() => velocity = new();
@@ -180,11 +178,7 @@ public class Camera : Behaviour {
 	public float orthographicSize;
 	public static Camera main => Engine.scene.Select(g => g.GetComponent<Camera>()).First(c => c != null);
 
-	public Vector3 ViewportToWorldPoint(Vector3 p)
-	{
-		var c = transform.position;
-		return new(c.x + (p.x - .5f) * 2 * orthographicSize, c.y + (p.y - .5f) * 2 * orthographicSize, c.z + p.z);
-	}
+	public Vector3 ViewportToWorldPoint(Vector3 p) => transform.position + new Vector3((p.x - .5f) * 2 * orthographicSize, (p.y - .5f) * 2 * orthographicSize, p.z);
 }
 
 public class SpriteRenderer : Component {
