@@ -64,7 +64,7 @@ public static class Host {
 	static void Touch(GameObject g, GameObject other)
 	{
 		Vector3 a = g.transform.position, b = other.transform.position;
-		g.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = other, contacts = new[] { new ContactPoint2D { point = new((a.x + b.x) / 2, (a.y + b.y) / 2), collider = other.GetComponent<Collider2D>() } } });
+		g.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = other, contacts = Enumerable.Repeat(new ContactPoint2D { point = new((a.x + b.x) / 2, (a.y + b.y) / 2), collider = other.GetComponent<Collider2D>() }, 2).ToArray() });
 	}
 
 	static string Screen()

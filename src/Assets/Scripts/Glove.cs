@@ -16,6 +16,7 @@ public class Glove : MonoBehaviour {
 				{
 					coll.gameObject.GetComponent<Bone>().GloveHit(coll.contacts[0].point);
 				}
+				break;
 				
 			}
 			
