@@ -177,8 +177,6 @@ public struct ContactPoint2D {
 public class Camera : Behaviour {
 	public float orthographicSize;
 	public static Camera main => Engine.scene.Select(g => g.GetComponent<Camera>()).First(c => c != null);
-
-	public Vector3 ViewportToWorldPoint(Vector3 p) => transform.position + new Vector3((p.x - .5f) * 2 * orthographicSize, (p.y - .5f) * 2 * orthographicSize, p.z);
 }
 
 public class SpriteRenderer : Component {
@@ -218,7 +216,6 @@ public static class Application {
 
 public static class Mathf {
 	public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
-	public static float Atan2(float y, float x) => MathF.Atan2(y, x);
 	public static float SmoothStep(float from, float to, float t)
 	{
 		t = Math.Clamp(t, 0f, 1f);

@@ -43,7 +43,7 @@ public class Bone : MonoBehaviour {
 	{
 		if(!AM.isDead)
 		{
-			GameObject steam = Instantiate(SteamPrefab, new Vector3(point.x,point.y), Quaternion.identity) as GameObject;
+			Instantiate(SteamPrefab, new Vector3(point.x,point.y), Quaternion.identity);
 		}
 	}
 
@@ -61,9 +61,7 @@ public class Bone : MonoBehaviour {
 	
 	private IEnumerator WatchMoment (Vector2 pos) 
 	{
-		Vector3 ContactPos = Camera.main.ViewportToWorldPoint(pos);
-		ContactPos = new Vector3(pos.x, pos.y, -5);
-		Camera.main.transform.position = ContactPos;
+		Camera.main.transform.position = new Vector3(pos.x, pos.y, -5);
 		CoolDown = false;
 		yield return new WaitForSeconds (.5f);
 		t = 0;
@@ -157,7 +155,7 @@ public class Bone : MonoBehaviour {
 
 	void ShowCircleAtPoint(Vector2 point)
 	{
-		GameObject BloodCircle = Instantiate(circleImg, point, Quaternion.identity) as GameObject;
-		GameObject Blood = Instantiate(BloodPrefab, new Vector3(point.x,point.y), Quaternion.identity) as GameObject;
+		Instantiate(circleImg, point, Quaternion.identity);
+		Instantiate(BloodPrefab, new Vector3(point.x,point.y), Quaternion.identity);
 	}
 }

@@ -4,7 +4,6 @@ using UnityEngine.Advertisements;
 public class ShowAd : MonoBehaviour
 {
 
-	public ShowAd () { }
 	
 	
 	

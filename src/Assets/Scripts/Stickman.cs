@@ -127,8 +127,6 @@ public class Stickman : MonoBehaviour {
 		}
 		else if(StickMan == StickManType.Bot)
 		{
-			Vector2 force = Player.transform.position - transform.position;
-			float rotationZ = Mathf.Atan2(force.x, force.y);
 			float speed = 500f;
 			Vector2 normalized = new Vector2();
 			if(transform.position.x > Player.transform.position.x)
