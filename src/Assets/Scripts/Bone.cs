@@ -6,17 +6,17 @@ public class Bone : MonoBehaviour {
 	public GameObject circleImg, BloodPrefab, SteamPrefab;
 	private SpriteRenderer BoneImage;
 	private Color _color;
-	private bool tip = false;
+	private bool toRed = false;
 	public bool isPalpitin;
-	private int tempValue = 0;
+	private int redCount = 0;
 	private float BlinkSpeed = 5f;
-	private Stickman AM;
+	private Stickman stickman;
 	public float CameraSize;
 	private float t;
 	private bool CoolDown = true;
 	// Use this for initialization
 	void Start () {
-		AM = transform.root.GetComponentInChildren<Stickman>();
+		stickman = transform.root.GetComponentInChildren<Stickman>();
 		BoneImage = GetComponent<SpriteRenderer>();
 		_color = BoneImage.color;
 		CameraSize = Camera.main.orthographicSize;
@@ -24,7 +24,7 @@ public class Bone : MonoBehaviour {
 
 	public void Hit(Vector2 point)
 	{
-		if(!AM.isDead)
+		if(!stickman.isDead)
 		{
 			StartCoroutine(SlowMotion());
 			ShowCircleAtPoint(point);
@@ -33,15 +33,15 @@ public class Bone : MonoBehaviour {
 				StartCoroutine(WatchMoment(point));
 			}
 			isPalpitin = true;
-			tempValue = 0;
-			AM.AudioHit();
-			AM.GetHit(10f);
+			redCount = 0;
+			stickman.AudioHit();
+			stickman.GetHit(10f);
 		}
 	}
 
 	public void GloveHit(Vector2 point)
 	{
-		if(!AM.isDead)
+		if(!stickman.isDead)
 		{
 			Instantiate(SteamPrefab, new Vector3(point.x,point.y), Quaternion.identity);
 		}
@@ -124,23 +124,23 @@ public class Bone : MonoBehaviour {
 	{
 		if(_color.g <= 0)
 		{
-			tempValue = 1;
-			tip = false;
+			redCount = 1;
+			toRed = false;
 		}
 		else if(_color.g >= 1)
 		{
-			if(tempValue == 1)
+			if(redCount == 1)
 			{
 				isPalpitin = false;
 				return;
 			}
 			else
 			{
-				tip = true;
+				toRed = true;
 			}
 		}
 		
-		if(!tip)
+		if(!toRed)
 		{
 			_color.g += Time.deltaTime * BlinkSpeed;
 			_color.b += Time.deltaTime * BlinkSpeed;

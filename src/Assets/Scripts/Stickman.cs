@@ -67,7 +67,7 @@ public class Stickman : MonoBehaviour {
 		}
 		if(StickMan == StickManType.Player || StickMan == StickManType.Player2)
 		{
-			Invoke("Finsih", 2f);
+			Invoke("Finish", 2f);
 		}
 		else
 		{
@@ -88,7 +88,7 @@ public class Stickman : MonoBehaviour {
 		}
 	}
 	
-	void Finsih()
+	void Finish()
 	{
 		if(Application.loadedLevel == 2)
 		{
@@ -115,15 +115,15 @@ public class Stickman : MonoBehaviour {
 		{
 		float x = CrossPlatformInputManager.GetAxis("Horizontal");
 		float y = CrossPlatformInputManager.GetAxis("Vertical");
-		Vector2 foceVector = new Vector2(x,y);
-		mRigidBody.velocity += foceVector*7f;
+		Vector2 forceVector = new Vector2(x,y);
+		mRigidBody.velocity += forceVector*7f;
 		}
 		else if (StickMan == StickManType.Player2)
 		{
 			float x = CrossPlatformInputManager.GetAxis("Horizontal2");
 			float y = CrossPlatformInputManager.GetAxis("Vertical2");
-			Vector2 foceVector = new Vector2(x,y);
-			mRigidBody.velocity += foceVector*7f;
+			Vector2 forceVector = new Vector2(x,y);
+			mRigidBody.velocity += forceVector*7f;
 		}
 		else if(StickMan == StickManType.Bot)
 		{
